@@ -329,6 +329,7 @@ public class ControlPuntosYDia : MonoBehaviour {
 
 	public void SalirLevel1(){
 		
+		Time.timeScale = 1;
 		Application.LoadLevel("Main");
 		
 	}
