@@ -53,7 +53,6 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
-		internal bool destroyed;
 		internal Object Clone() => (Object)MemberwiseClone();
 
 		public static Object Instantiate(Object original) => Engine.Copy((GameObject)original);
@@ -260,7 +259,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			press?.Invoke();
 			var scripts = scene.Where(g => g.Live).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-			foreach (var b in scripts.Where(b => !b.started).ToList())
+			foreach (var b in scripts.Where(b => !b.started))
 			{
 				b.started = true;
 				Call(b, "Start");
@@ -324,9 +323,7 @@ namespace UnityEngine
 			foreach (Transform t in g.transform) Remove(t.gameObject, destroy);
 			scene.Remove(g);
 			g.inScene = false;
-			if (!destroy) return;
-			g.destroyed = true;
-			g.transform.parent = null;
+			if (destroy) g.transform.parent = null;
 		}
 
 		// A copy in the scene, with the original's tag, active state, children and component fields;
