@@ -197,10 +197,14 @@ public class Reglas : Partida
 		Comando("inicio");
 		var muro = GameObject.Find("muro de tumbas").GetComponent<Muro>();
 		for (int i = 0; i < 20; i++) muro.DanoMuro(5);
+		Comando("wait 0.02");
 		Assert.False(Juego.Control.FinPartida.active);
+		Assert.NotNull(GameObject.Find("BarraMuro"));
 		Assert.Equal(0f, muro.HealtBar.transform.localScale.x, 0.001f);
 		muro.DanoMuro(5);
+		Comando("wait 0.02");
 		Assert.True(Juego.Control.FinPartida.active);
+		Assert.Null(GameObject.Find("BarraMuro"));
 	}
 
 	[Fact]
