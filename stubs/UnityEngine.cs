@@ -144,11 +144,11 @@ namespace UnityEngine
 		public Vector2 size = new Vector2(1, 1);
 	}
 
+	// No renderer here: parameters drive no animation, and nothing reads them back.
 	public class Animator : Behaviour
 	{
-		Dictionary<string, object> parameters;
-		public void SetInteger(string name, int value) => (parameters ??= new Dictionary<string, object>())[name] = value;
-		public void SetBool(string name, bool value) => (parameters ??= new Dictionary<string, object>())[name] = value;
+		public void SetInteger(string name, int value) { }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class Camera : Behaviour
