@@ -48,8 +48,9 @@ public class BarraVidaDia : MonoBehaviour {
 	void DecreaseHelat()
 	{
 		
-		// At 20 per step the bar goes from 100 to empty in five steps.
+		// At 20 per step the bar goes from 100 to empty in five steps, and stays empty until the refill.
 		cur -= 20;//elige la cantidad de resta a la barra, divide la velocidad en la que se vacia la barra
+		if (cur < 0) cur = 0;
 		
 		float fraccion = cur / max;//metodo para dar valor
 		SetEltBar(fraccion);

@@ -214,19 +214,19 @@ public class ControlPuntosYDia : MonoBehaviour {
 				}
 				
 				zombie2 = GameObject.FindGameObjectsWithTag("ZombieEstilo1");
-				for (int i = 0; i < zombie1.Length; i++)
+				for (int i = 0; i < zombie2.Length; i++)
 				{
 					Destroy (zombie2[i]);
 				}
 				
 				zombie3 = GameObject.FindGameObjectsWithTag("ZombieEstilo1");
-				for (int i = 0; i < zombie1.Length; i++)
+				for (int i = 0; i < zombie3.Length; i++)
 				{
 					Destroy (zombie3[i]);
 				}
 				
 				Hlobo = GameObject.FindGameObjectsWithTag("ZombieEstilo1");
-				for (int i = 0; i < zombie1.Length; i++)
+				for (int i = 0; i < Hlobo.Length; i++)
 				{
 					Destroy (Hlobo[i]);
 				}

@@ -69,8 +69,8 @@ public class HombreLobo : MonoBehaviour {
 				
 				AudioSource.PlayClipAtPoint(ItemSoundClip, Camera.main.transform.position, 1f);
 				
-				Instantiate (MuertoEstilo2, new Vector3(transform.position.x,transform.position.y-0.5f,transform.position.z),Quaternion.identity);
-				Instantiate (puntos125, new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z),Quaternion.identity);
+				MuertoEstilo2 = Instantiate (MuertoEstilo2, new Vector3(transform.position.x,transform.position.y-0.5f,transform.position.z),Quaternion.identity);
+				puntos125 = Instantiate (puntos125, new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z),Quaternion.identity);
 				
 				atacando = false;
 				
@@ -118,10 +118,11 @@ public class HombreLobo : MonoBehaviour {
 	}
 	
 	IEnumerator Muerto (){
-		yield return new WaitForSeconds(2F);
-		// These refer to the prefab fields, not the copies created on death.
-		Destroy (MuertoEstilo2);
-		Destroy (puntos125);
+		// This object is destroyed at the end of the frame, which stops this coroutine, so the
+		// copies made on death get timed destroys instead of a wait here.
+		Destroy (MuertoEstilo2, 2F);
+		Destroy (puntos125, 2F);
+		yield break;
 	}
 	IEnumerator tocado(){
 		

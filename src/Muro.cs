@@ -31,6 +31,7 @@ public class Muro : MonoBehaviour
     {
 
         cur -= 5;
+        if (cur < 0) cur = 0;
         float calculateHelath = cur / max;
         SetEltBar(calculateHelath);
     }

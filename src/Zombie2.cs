@@ -80,8 +80,8 @@ public class Zombie2 : MonoBehaviour
 				Destroy(gameObject);
 				UnityEngine.AudioSource.PlayClipAtPoint(ItemSoundClip, Camera.main.transform.position, 1);
 
-				Instantiate(MuertoEstilo2, new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z), Quaternion.identity);
-				Instantiate(puntos125, new Vector3(transform.position.x, transform.position.y + 0.5F, transform.position.z), Quaternion.identity);
+				MuertoEstilo2 = Instantiate(MuertoEstilo2, new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z), Quaternion.identity);
+				puntos125 = Instantiate(puntos125, new Vector3(transform.position.x, transform.position.y + 0.5F, transform.position.z), Quaternion.identity);
 				muerte = true;
 
 				atacando = false;
@@ -129,9 +129,11 @@ public class Zombie2 : MonoBehaviour
 
 	IEnumerator Muerto()
 	{
-		yield return new WaitForSeconds(2f);
-		Destroy(MuertoEstilo2);
-		Destroy(puntos125);
+		// This object is destroyed at the end of the frame, which stops this coroutine, so the
+		// copies made on death get timed destroys instead of a wait here.
+		Destroy(MuertoEstilo2, 2f);
+		Destroy(puntos125, 2f);
+		yield break;
 	}
 
 	IEnumerator tocado()

@@ -74,8 +74,8 @@ public class Zombies : MonoBehaviour
                 AudioSource.PlayClipAtPoint(
                     ItemSoundClip,
                     Camera.main.transform.position);
-                Instantiate(MuertoEstilo1, new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z), Quaternion.identity);
-                Instantiate(puntos125, new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z), Quaternion.identity);
+                MuertoEstilo1 = Instantiate(MuertoEstilo1, new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z), Quaternion.identity);
+                puntos125 = Instantiate(puntos125, new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z), Quaternion.identity);
                 muerte = true;
                 atacando = false;
                 GameObject Control = GameObject.Find("ControlPuntosYDia");
@@ -116,9 +116,11 @@ public class Zombies : MonoBehaviour
 
     IEnumerator Muerto()
     {
-        yield return new WaitForSeconds(2.0f);
-        Destroy(MuertoEstilo1);
-        Destroy(puntos125);
+        // This object is destroyed at the end of the frame, which stops this coroutine, so the
+        // copies made on death get timed destroys instead of a wait here.
+        Destroy(MuertoEstilo1, 2.0f);
+        Destroy(puntos125, 2.0f);
+        yield break;
     }
     IEnumerator tocado()
     {

@@ -75,8 +75,8 @@ public class Zombies3 : MonoBehaviour
                 AudioSource.PlayClipAtPoint(
                     ItemSoundClip,
                     Camera.main.transform.position);
-                Instantiate(MuertoEstilo3, new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z), Quaternion.identity);
-                Instantiate(puntos175, new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z), Quaternion.identity);
+                MuertoEstilo3 = Instantiate(MuertoEstilo3, new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z), Quaternion.identity);
+                puntos175 = Instantiate(puntos175, new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z), Quaternion.identity);
                 muerte = true;
                 atacando = false;
                 GameObject Control = GameObject.Find("ControlPuntosYDia");
@@ -115,9 +115,11 @@ public class Zombies3 : MonoBehaviour
     }
 
     IEnumerator Muerto(){
-        yield return new WaitForSeconds(2.0f);
-        Destroy(MuertoEstilo3);
-        Destroy(puntos175);
+        // This object is destroyed at the end of the frame, which stops this coroutine, so the
+        // copies made on death get timed destroys instead of a wait here.
+        Destroy(MuertoEstilo3, 2.0f);
+        Destroy(puntos175, 2.0f);
+        yield break;
     }
     IEnumerator tocado()
     {

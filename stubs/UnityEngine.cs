@@ -64,10 +64,19 @@ namespace UnityEngine
 			return copy;
 		}
 
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+			(T)Instantiate((Object)original, position, rotation);
+
 		// Takes effect at the end of the frame; assets (prefabs) are not destroyed, as in Unity.
 		public static void Destroy(Object obj)
 		{
 			if (obj is GameObject g && g.inScene) Engine.doomed.Add(g);
+		}
+
+		// At the end of the first frame that is t seconds of play from now.
+		public static void Destroy(Object obj, float t)
+		{
+			if (obj is GameObject g && g.inScene) Engine.timed.Add((g, Time.time + t));
 		}
 	}
 
@@ -226,6 +235,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		internal static readonly List<GameObject> doomed = new List<GameObject>();
+		internal static readonly List<(GameObject g, float at)> timed = new List<(GameObject, float)>();
 		internal static string load;
 		public static bool quit;
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -272,12 +282,15 @@ namespace UnityEngine
 				else if (r.at <= Time.time) { routines.Remove(r); Step(r.owner, r.routine); }
 			}
 			Input.down = Input.up = false;
+			doomed.AddRange(timed.Where(d => d.at <= Time.time).Select(d => d.g));
+			timed.RemoveAll(d => d.at <= Time.time);
 			foreach (var g in doomed) Remove(g, true);
 			doomed.Clear();
 			if (load != null)
 			{
 				foreach (var g in scene.ToArray()) Remove(g, true);
 				routines.Clear();
+				timed.Clear();
 				touching.Clear();
 				Application.loadedLevelName = load;
 				load = null;

@@ -90,6 +90,9 @@ public class Trabajos : Partida
 		Assert.NotNull(GameObject.Find("PuntosZombie"));
 		Assert.False(zombie.HealtBar.active);
 		Assert.Equal("125", Juego.Control.Puntos.text);
+		Comando("wait 2.05");
+		Assert.Null(GameObject.Find("MuertoZombie"));
+		Assert.Null(GameObject.Find("PuntosZombie"));
 	}
 
 	[Fact]
@@ -113,6 +116,8 @@ public class Trabajos : Partida
 		Assert.Equal(0.8f, BarraDia(), 0.001f);
 		Comando("wait 1.1");
 		Assert.Equal(0.6f, BarraDia(), 0.001f);
+		Comando("wait 4");
+		Assert.Equal(0f, BarraDia());
 		Assert.Contains("\nDIA 1 SUPERADO (continuar)", Defender());
 		// Only an enemy spawned after the clearing, in the same frame, may stay.
 		Assert.All(Enemigos(), e => Assert.Equal(-9f, e.transform.position.x));
@@ -228,6 +233,8 @@ public class Reglas : Partida
 	public void Los_otros_enemigos_mueren_al_tercer_impacto_y_no_al_segundo()
 	{
 		Comando("inicio");
+		// Without the cleaner, only the enemy's own 2 s cleanup removes its remains and marker.
+		GameObject.Find("Destructor").SetActive(false);
 		var c = Juego.Control;
 		var prefabs = new[] { c.Zombie2.GetComponent<AparicionZombie2>().obj[0], c.Zombie3.GetComponent<AparicionZombie3>().obj[0],
 			c.HombreLobo.GetComponent<AparicionLobo>().obj[0] };
@@ -243,6 +250,9 @@ public class Reglas : Partida
 			}
 			puntos += 125;
 			Assert.Equal(puntos.ToString(), c.Puntos.text);
+			Comando("wait 2");
+			Assert.Null(GameObject.Find("Muerto" + prefab.name));
+			Assert.Null(GameObject.Find("Puntos" + prefab.name));
 		}
 	}
 
