@@ -86,18 +86,18 @@ public class ControlPuntosYDia : MonoBehaviour {
 			PrefabDisparo.GetComponent<MovimientoDisparo>().velocidad = 10;
 			VelocidadFrecuenciaDisparo.GetComponent<player>().VelocidadDisparo = 0.3f;
 
-			GameObject z = GameObject.Find ("AparicionZombie1");
-			if(z != null)
+			GameObject aparicionZombie1 = GameObject.Find ("AparicionZombie1");
+			if(aparicionZombie1 != null)
 			{
 				// A minimum and maximum of 20 make the gap between spawns exactly 20 seconds.
-				z.GetComponent<AparicionZombie1>().Trange1 = 20f;
-				z.GetComponent<AparicionZombie1>().Tranger2 = 20f;
+				aparicionZombie1.GetComponent<AparicionZombie1>().Trange1 = 20f;
+				aparicionZombie1.GetComponent<AparicionZombie1>().Tranger2 = 20f;
 			}
-			GameObject y = GameObject.Find ("AparicionZombie2");
-			if(y != null)
+			GameObject aparicionZombie2 = GameObject.Find ("AparicionZombie2");
+			if(aparicionZombie2 != null)
 			{
-				y.GetComponent<AparicionZombie2>().Trange1 = 20f;
-				y.GetComponent<AparicionZombie2>().Tranger2 = 20f;
+				aparicionZombie2.GetComponent<AparicionZombie2>().Trange1 = 20f;
+				aparicionZombie2.GetComponent<AparicionZombie2>().Tranger2 = 20f;
 			}
 
 
@@ -115,12 +115,12 @@ public class ControlPuntosYDia : MonoBehaviour {
 			
 			this.HombreLobo.SetActive (true);
 
-			GameObject z = GameObject.Find ("AparicionLobo");
-			if(z != null)
+			GameObject aparicionLobo = GameObject.Find ("AparicionLobo");
+			if(aparicionLobo != null)
 			{
 				// A minimum of 0 lets werewolves spawn back to back.
-				z.GetComponent<AparicionLobo>().Trange1 = 0f;
-				z.GetComponent<AparicionLobo>().Tranger2 = 5f;
+				aparicionLobo.GetComponent<AparicionLobo>().Trange1 = 0f;
+				aparicionLobo.GetComponent<AparicionLobo>().Tranger2 = 5f;
 			}
 
 
@@ -131,29 +131,29 @@ public class ControlPuntosYDia : MonoBehaviour {
 			// day leaves the others unchanged.
 			PrefabDisparo.GetComponent<MovimientoDisparo>().velocidad = 10;
 			VelocidadFrecuenciaDisparo.GetComponent<player>().VelocidadDisparo = 0.3f;
-			GameObject z = GameObject.Find ("AparicionZombie1");
-			if(z != null)
+			GameObject aparicionZombie1 = GameObject.Find ("AparicionZombie1");
+			if(aparicionZombie1 != null)
 			{
-				z.GetComponent<AparicionZombie1>().Trange1 = 2f;
-				z.GetComponent<AparicionZombie1>().Tranger2 = 8f;
+				aparicionZombie1.GetComponent<AparicionZombie1>().Trange1 = 2f;
+				aparicionZombie1.GetComponent<AparicionZombie1>().Tranger2 = 8f;
 			}
-			GameObject y = GameObject.Find ("AparicionZombie2");
-			if(y != null)
+			GameObject aparicionZombie2 = GameObject.Find ("AparicionZombie2");
+			if(aparicionZombie2 != null)
 			{
-				y.GetComponent<AparicionZombie2>().Trange1 = 2f;
-				y.GetComponent<AparicionZombie2>().Tranger2 = 8f;
+				aparicionZombie2.GetComponent<AparicionZombie2>().Trange1 = 2f;
+				aparicionZombie2.GetComponent<AparicionZombie2>().Tranger2 = 8f;
 			}
-			GameObject l = GameObject.Find ("AparicionZombie3");
-			if(l != null)
+			GameObject aparicionZombie3 = GameObject.Find ("AparicionZombie3");
+			if(aparicionZombie3 != null)
 			{
-				l.GetComponent<AparicionZombie3>().Trange1 = 2f;
-				l.GetComponent<AparicionZombie3>().Tranger2 = 8f;
+				aparicionZombie3.GetComponent<AparicionZombie3>().Trange1 = 2f;
+				aparicionZombie3.GetComponent<AparicionZombie3>().Tranger2 = 8f;
 			}
-			GameObject lobo = GameObject.Find ("AparicionLobo");
-			if(lobo != null)
+			GameObject aparicionLobo = GameObject.Find ("AparicionLobo");
+			if(aparicionLobo != null)
 			{
-				lobo.GetComponent<AparicionLobo>().Trange1 = 2f;
-				lobo.GetComponent<AparicionLobo>().Tranger2 = 8f;
+				aparicionLobo.GetComponent<AparicionLobo>().Trange1 = 2f;
+				aparicionLobo.GetComponent<AparicionLobo>().Tranger2 = 8f;
 			}
 
 			Zombie3.SetActive (true);
@@ -165,29 +165,29 @@ public class ControlPuntosYDia : MonoBehaviour {
 		if (dia == 6) {
 			PrefabDisparo.GetComponent<MovimientoDisparo>().velocidad = 10;
 			VelocidadFrecuenciaDisparo.GetComponent<player>().VelocidadDisparo = 0.3f;
-			GameObject z = GameObject.Find ("AparicionZombie1");
-			if(z != null)
+			GameObject aparicionZombie1 = GameObject.Find ("AparicionZombie1");
+			if(aparicionZombie1 != null)
 			{
-				z.GetComponent<AparicionZombie1>().Trange1 = 1f;
-				z.GetComponent<AparicionZombie1>().Tranger2 = 4f;
+				aparicionZombie1.GetComponent<AparicionZombie1>().Trange1 = 1f;
+				aparicionZombie1.GetComponent<AparicionZombie1>().Tranger2 = 4f;
 			}
-			GameObject y = GameObject.Find ("AparicionZombie2");
-			if(y != null)
+			GameObject aparicionZombie2 = GameObject.Find ("AparicionZombie2");
+			if(aparicionZombie2 != null)
 			{
-				y.GetComponent<AparicionZombie2>().Trange1 = 1f;
-				y.GetComponent<AparicionZombie2>().Tranger2 = 4f;
+				aparicionZombie2.GetComponent<AparicionZombie2>().Trange1 = 1f;
+				aparicionZombie2.GetComponent<AparicionZombie2>().Tranger2 = 4f;
 			}
-			GameObject l = GameObject.Find ("AparicionZombie3");
-			if(l != null)
+			GameObject aparicionZombie3 = GameObject.Find ("AparicionZombie3");
+			if(aparicionZombie3 != null)
 			{
-				l.GetComponent<AparicionZombie3>().Trange1 = 1f;
-				l.GetComponent<AparicionZombie3>().Tranger2 = 4f;
+				aparicionZombie3.GetComponent<AparicionZombie3>().Trange1 = 1f;
+				aparicionZombie3.GetComponent<AparicionZombie3>().Tranger2 = 4f;
 			}
-			GameObject lobo = GameObject.Find ("AparicionLobo");
-			if(lobo != null)
+			GameObject aparicionLobo = GameObject.Find ("AparicionLobo");
+			if(aparicionLobo != null)
 			{
-				lobo.GetComponent<AparicionLobo>().Trange1 = 2f;
-				lobo.GetComponent<AparicionLobo>().Tranger2 = 8f;
+				aparicionLobo.GetComponent<AparicionLobo>().Trange1 = 2f;
+				aparicionLobo.GetComponent<AparicionLobo>().Tranger2 = 8f;
 			}
 			
 			Zombie3.SetActive (true);
@@ -298,9 +298,7 @@ public class ControlPuntosYDia : MonoBehaviour {
 				
 			}
 
-			int dias = dia;
-			
-			txtDiasFinal.text = "Dias: " +dias.ToString();
+			txtDiasFinal.text = "Dias: " +dia.ToString();
 			txtPuntosFinal.text = "Puntos: "+puntos.ToString();
 			
 			// The game stays paused until JuegarNuevo sets timeScale back to 1.
