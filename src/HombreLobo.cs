@@ -42,10 +42,10 @@ public class HombreLobo : MonoBehaviour {
 		
 		// While attacking, the wall takes 5 damage once per second.
 		if(atacando == true && Time.time > 0f && Ttimer < Time.time){
-			GameObject z = GameObject.Find ("muro de tumbas");
-			if(z != null)
+			GameObject muro = GameObject.Find ("muro de tumbas");
+			if(muro != null)
 			{
-				z.GetComponent<Muro>().DanoMuro(5);
+				muro.GetComponent<Muro>().DanoMuro(5);
 				Ttimer = Time.time + 1;
 			}
 			
@@ -75,10 +75,10 @@ public class HombreLobo : MonoBehaviour {
 				atacando = false;
 				
 				
-				GameObject z = GameObject.Find ("ControlPuntosYDia");
-				if(z != null)
+				GameObject Control = GameObject.Find ("ControlPuntosYDia");
+				if(Control != null)
 				{
-					z.GetComponent<ControlPuntosYDia>().Puntuacion(125);
+					Control.GetComponent<ControlPuntosYDia>().Puntuacion(125);
 				}
 				
 				
@@ -105,7 +105,7 @@ public class HombreLobo : MonoBehaviour {
 	void DecreaseHelat()
 	{
 		
-		// Each hit takes max/dano; with dano 3 that is about 33.3, so two hits leave 33.3, which
+		// Each hit takes 100/dano; with dano 3 that is about 33.3, so two hits leave 33.3, which
 		// is at most 3 only after the third hit.
 		cur -= 100f/dano;//elige la cantidad de resta a la barra, divide la velocidad en la que se vacia la barra
 		
