@@ -205,8 +205,8 @@ public class ControlPuntosYDia : MonoBehaviour {
 			if(duracion < 0){
 				VidaDia.SetActive(false);
 
-				// All four searches use the same tag, so the three after the first return only
-				// what the first left.
+				// All four searches use the same tag, and Destroy waits for the end of the frame, so
+				// the three after the first find the same objects again.
 				zombie1 = GameObject.FindGameObjectsWithTag("ZombieEstilo1");
 				for (int i = 0; i < zombie1.Length; i++)
 				{
