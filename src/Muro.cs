@@ -62,10 +62,10 @@ public class Muro : MonoBehaviour
 
             }
             FindeVidaMuro = true;
-            GameObject myGameObject = GameObject.Find("ControlPuntosYDia");
-            if (myGameObject != null)
+            GameObject Control = GameObject.Find("ControlPuntosYDia");
+            if (Control != null)
             {
-                myGameObject.GetComponent<ControlPuntosYDia>().vidamuro(VidaMuro);
+                Control.GetComponent<ControlPuntosYDia>().vidamuro(VidaMuro);
 
             }
         }

@@ -49,10 +49,10 @@ public class Zombie2 : MonoBehaviour
 		if (atacando && Time.time > 0 && Ttimer < Time.time)
 
 		{
-			GameObject myGameObject = GameObject.Find("muro de tumbas");
-			if (myGameObject != null)
+			GameObject muro = GameObject.Find("muro de tumbas");
+			if (muro != null)
 			{
-				myGameObject.GetComponent<Muro>().DanoMuro(5);
+				muro.GetComponent<Muro>().DanoMuro(5);
 				Ttimer = Time.time + 1;
 			}
 
@@ -86,11 +86,11 @@ public class Zombie2 : MonoBehaviour
 
 				atacando = false;
 
-				GameObject myGameObject = GameObject.Find("ControlPuntosYDia");
+				GameObject Control = GameObject.Find("ControlPuntosYDia");
 
-				if (myGameObject != null)
+				if (Control != null)
 				{
-					myGameObject.GetComponent<ControlPuntosYDia>().Puntuacion(125);
+					Control.GetComponent<ControlPuntosYDia>().Puntuacion(125);
 				}
 				StartCoroutine(Muerto());
 
