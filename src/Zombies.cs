@@ -85,7 +85,7 @@ public class Zombies : MonoBehaviour
                 }
                 StartCoroutine(Muerto());
                 // Needs at least one child, or GetChild throws.
-                transform.GetChild(0).gameObject.active = (false);
+                transform.GetChild(0).gameObject.active = false;
             }
 
         }

@@ -86,7 +86,7 @@ public class Zombies3 : MonoBehaviour
                 }
                 StartCoroutine(Muerto());
                 // Throws if the object has no child.
-                transform.GetChild(0).gameObject.active = (false);
+                transform.GetChild(0).gameObject.active = false;
             }
         }
         if (col.gameObject.tag == "Muro")
